@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class InputSet_Prop_z_Button : MonoBehaviour
+{
+    public InputField prop_z;
+    public GameObject prop_lsit;
+    Props props;
+    // Start is called before the first frame update
+    void Start()
+    {
+        props = prop_lsit.GetComponent<Props>();
+    }
+    public void Apply_Set()
+    {
+        // Division by 1 changes nothing; the cast truncates the angle in degrees, e.g. 45.9
+        // becomes 45.
+        int a = (int)(double.Parse(prop_z.text.ToString()) / 1);
+        float z = (float)a;
+        props.SetRotate_now_prop(z);
+    }
+}
