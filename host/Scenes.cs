@@ -7,10 +7,24 @@ using UnityEngine.UI;
 
 static class Scenes
 {
+    static readonly string[] Skins = { "ball", "ball2", "ball3" };
+
     internal static void Register()
     {
+        foreach (var skin in Skins)
+        {
+            Resources.Add("UI/" + skin, new Sprite { name = skin });
+            var ball = Prop(skin, "Untagged");
+            Add<Rigidbody2D>(ball).constraints = RigidbodyConstraints2D.FreezeAll;
+            Add<CircleCollider2D>(ball).enabled = false;
+            Add<Car_collide>(ball).enabled = false;
+        }
+        var audio = Engine.Prefab(Obj("audio"));
+        Add<AudioSource>(audio);
+        Add<Audio_control>(audio);
+        Resources.Add("Prefabs/Props/audio", audio);
         SceneManager.Register(0, "loading", Loading);
-        SceneManager.Register(1, "main", () => { });
+        SceneManager.Register(1, "main", MainMenu);
         SceneManager.Register(2, "create_game", () => { });
         SceneManager.Register(3, "run_game", () => { });
     }
@@ -41,6 +55,16 @@ static class Scenes
         return script;
     }
 
+    /// <summary>A prop prefab under Resources/Prefabs/Props, scale 0.2.</summary>
+    static GameObject Prop(string name, string tag)
+    {
+        var go = Engine.Prefab(Obj(name));
+        go.tag = tag;
+        go.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
+        Resources.Add("Prefabs/Props/" + name, go);
+        return go;
+    }
+
     static void Loading()
     {
         var loading = Obj("Loading");
@@ -48,5 +72,114 @@ static class Scenes
         var ball = Obj("Ball");
         Add<Rigidbody2D>(ball);
         Add<Ball_rotate>(ball);
+    }
+
+    static void MainMenu()
+    {
+        Add<Camera>(Obj("Main Camera"));
+        var settings = Obj("Settings", null, false);
+        var music = Btn<Bgm_open_close_button>("Music_button", settings, "click");
+        music.bgm_open_view = Obj("Music_on", music.gameObject);
+        music.bgm_close_view = Obj("Music_off", music.gameObject, false);
+        Btn<Close_setting_button>("Close_settings", settings, "click").Setting = settings;
+        Add<Load_audio>(Obj("Music")).bgm_button = music.gameObject;
+        Btn<Open_setting_button>("Open_settings", null, "click").Setting = settings;
+
+        var ballImage = Obj("Ball_image");
+        Add<Image>(ballImage);
+        Add<Ball_Image>(ballImage);
+        var balls = Obj("Balls", null, false);
+        Add<Slect_ball>(balls);
+        foreach (var skin in Skins) Txt("Text", Btn<Click_ball>(skin, balls, "click").gameObject, "<-", false);
+        var closeBalls = Btn<Close_select_ball>("Close_balls", balls, "click");
+        closeBalls.select_ball = balls;
+        closeBalls.ball_image = ballImage;
+        Btn<Open_select_ball>("Open_balls", null, "click").select_ball = balls;
+
+        var notice = Obj("Notice", null, false);
+        var noticeText = Txt("Notice_text", notice);
+        Btn<Close_notice>("Close_notice", notice, "close").notice_object = notice;
+        var openNotice = Btn<Open_notice>("Open_notice", null, "click");
+        openNotice.notice_gameObject = notice;
+        openNotice.notice_text = noticeText;
+        var login = Obj("Login", null, false);
+        var user = Btn<User_login>("Login_button", login, "user_login");
+        user.zcmb = login;
+        user.Text_user_name = Txt("User_name", login);
+        user.cmtishi = Obj("Login_failed", login, false);
+        user.success_tishi = Obj("Login_success", login, false);
+        var notices = Add<User_Notice>(Obj("Notices"));
+        notices.notice_Object = notice;
+        notices.notice_txt = noticeText;
+        notices.login_Object = login;
+
+        var online = Obj("Online");
+        var sorts = new[] { "Sort_new", "Sort_fun", "Sort_difficulty", "Sort_hot" };
+        var sorters = Array.ConvertAll(sorts, name => Btn<Intent_select_sort>(name, online, "select_sort"));
+        var list = Obj("Online_list", online);
+        var pageText = Txt("Page_text", online);
+        var last = Btn<Last_page_button>("Last_page", online, "click");
+        var next = Btn<Next_page_button>("Next_page", online, "click");
+        var pageInput = Add<InputField>(Obj("Page_input", online));
+        var goPage = Btn<Select_page_button>("Go_page", online, "click");
+        goPage.put_page_text = pageInput;
+        var details = Obj("Level_details", online);
+        Txt("Map_name", details);
+        Txt("Map_more_data", details);
+        Btn<Start_game_button>("Play_online", details, "start_game");
+        var rank = Add<Query_rank>(Obj("Rank_list", online));
+        var rankRow = Engine.Prefab(Obj("Rank_row"));
+        foreach (var label in new[] { "Text", "Text (1)", "Text (2)" }) Txt(label, rankRow);
+        rank.rank_data_view = rankRow;
+        var top = Btn<Select_is_self_rank>("Top_100", online, "click");
+        var mine = Btn<Select_is_self_rank>("My_rank", online, "click");
+        top.rank_list = mine.rank_list = rank.gameObject;
+        mine.is_self = true;
+        rank.first_100_button = top.GetComponent<Button>();
+        rank.self_rank_button = mine.gameObject;
+        var levelButton = Btn<Intent_button>("Level_button", null, "click");
+        foreach (var label in new[] { "Text", "Text (1)", "Text (2)", "Text (3)" }) Txt(label, levelButton.gameObject);
+        Engine.Prefab(levelButton.gameObject);
+        for (int i = 0; i < sorters.Length; i++)
+        {
+            var s = sorters[i];
+            s.smpx = i;
+            s.other_sort1 = sorters[(i + 1) % 4].gameObject;
+            s.other_sort2 = sorters[(i + 2) % 4].gameObject;
+            s.other_sort3 = sorters[(i + 3) % 4].gameObject;
+            s.list_panel = list;
+            s.gameobject_intent_button = levelButton.gameObject;
+            s.tishiban = details;
+            s.rank_ban = rank.gameObject;
+            s.map_page_tishi = pageText;
+            s.last_page = last.gameObject;
+            s.next_page = next.gameObject;
+            s.put_page = goPage.gameObject;
+        }
+        Add<Difault_select>(sorters[0].gameObject);
+
+        var scroll = Obj("Local_scroll", null, false);
+        var localList = Add<Load_local_map>(Obj("Local_list", Obj("Viewport", scroll)));
+        var localButton = Btn<Local_button>("Local_level_button", null, "Set_local_string");
+        Txt("Text", localButton.gameObject);
+        localList.button = Engine.Prefab(localButton.gameObject).GetComponent<Button>();
+        Btn<Start_game_button>("Start_Game", scroll, "start_game");
+        Btn<Editor_map_button>("Editor_map", scroll, "editor_map");
+        var delete = Btn<Delete_local_map_button>("Delete_local_map", scroll, "delete");
+        delete.local_maps_list = localList.gameObject;
+
+        var widgets = new[] { sorts[0], sorts[1], sorts[2], sorts[3], "Online_list", "Page_text", "Last_page", "Next_page", "Page_input", "Go_page", "Level_details", "Rank_list" };
+        var w = Array.ConvertAll(widgets, name => online.transform.Find(name).gameObject);
+        for (int mode = 0; mode < 2; mode++)
+        {
+            var tab = Btn<Selete_intent_local>(mode == 0 ? "Online_tab" : "Local_tab", null, "select");
+            tab.intent_local = mode;
+            tab.intent = online;
+            (tab.intent_list1, tab.intent_list2, tab.intent_list3, tab.intent_list4, tab.intent_list5, tab.intent_list6) = (w[0], w[1], w[2], w[3], w[4], w[5]);
+            (tab.intent_list7, tab.intent_list8, tab.intent_list9, tab.intent_list10, tab.intent_list11, tab.intent_list12) = (w[6], w[7], w[8], w[9], w[10], w[11]);
+            tab.local = scroll;
+            tab.local_delete = delete.gameObject;
+        }
+        Btn<Create_map_button>("Create_map", null, "caeate_map");
     }
 }

@@ -5,7 +5,7 @@ using Xunit;
 public class LoadingTests : HostTest
 {
     [Fact]
-    public void Bar_climbs_then_main_loads_with_is_start_set()
+    public void Bar_climbs_then_main_loads_and_starts_the_music()
     {
         Game.Boot();
         var bar = Get<Slider>("Progress");
@@ -14,6 +14,6 @@ public class LoadingTests : HostTest
         Assert.True(bar.value > first);
         Do("wait 1");
         Assert.Null(Find("Loading"));
-        Assert.Equal(1, PlayerPrefs.GetInt("is_start"));
+        Assert.NotNull(Find("audio(Clone)"));
     }
 }
