@@ -19,13 +19,28 @@ static class Scenes
             Add<CircleCollider2D>(ball).enabled = false;
             Add<Car_collide>(ball).enabled = false;
         }
+        Add<BoxCollider2D>(Prop("flag", "flag"));
+        foreach (var tag in new[] { "plate", "add_mass", "del_mass", "add_speed" }) Add<BoxCollider2D>(Prop(tag, tag == "plate" ? "fgt" : tag));
+        var wood = Prop("wood", "wood");
+        Add<Rigidbody2D>(wood);
+        Add<BoxCollider2D>(wood);
+        Add<Wood_active>(wood);
+        var barrel = Prop("barrel", "barrel");
+        Add<Rigidbody2D>(barrel);
+        Add<CircleCollider2D>(barrel);
+        Add<Barrel_active>(barrel);
+        var rotateWood = Prop("rotate_wood", "rotate_wood");
+        Add<Rigidbody2D>(rotateWood);
+        Add<BoxCollider2D>(rotateWood);
+        Add<HingeJoint2D>(rotateWood);
+        Add<Rotate_wood_active>(rotateWood);
         var audio = Engine.Prefab(Obj("audio"));
         Add<AudioSource>(audio);
         Add<Audio_control>(audio);
         Resources.Add("Prefabs/Props/audio", audio);
         SceneManager.Register(0, "loading", Loading);
         SceneManager.Register(1, "main", MainMenu);
-        SceneManager.Register(2, "create_game", () => { });
+        SceneManager.Register(2, "create_game", Editor);
         SceneManager.Register(3, "run_game", () => { });
     }
 
@@ -181,5 +196,74 @@ static class Scenes
             tab.local_delete = delete.gameObject;
         }
         Btn<Create_map_button>("Create_map", null, "caeate_map");
+    }
+
+    /// <summary>The editor's menu: each placeable prop with its description.</summary>
+    static readonly (string resource, string description)[] Menu =
+    {
+        ("plate", "平台：固定不动"), ("wood", "木板：开始后可被推动"), ("barrel", "木桶：开始后可滚动"),
+        ("rotate_wood", "旋转木板：绕轴转动"), ("add_mass", "增重：小球质量加倍"), ("del_mass", "减重：小球质量减半"),
+        ("add_speed", "加速：下一次推力十倍"),
+    };
+
+    static void Editor()
+    {
+        var camera = Add<Camera>(Obj("Main Camera"));
+        var list = Obj("Props");
+        var props = Add<Props>(list);
+        props.main_camera = camera;
+        props.button_list = Obj("Prop_list", Obj("Prop_scroll", list));
+        var listButton = Btn<Have_prop_click>("Prop_list_button", null, "dj");
+        Txt("Text", listButton.gameObject);
+        props.have_prop_button = Engine.Prefab(listButton.gameObject).GetComponent<Button>();
+        var fields = Array.ConvertAll(new[] { "K", "C", "X", "Y", "Z" }, name => Add<InputField>(Obj(name, list)));
+        (props.prop_k, props.prop_c, props.prop_x, props.prop_y, props.prop_z) = (fields[0], fields[1], fields[2], fields[3], fields[4]);
+        props.text_game_name = Txt("Level_name", list);
+        var add = Btn<Add_Prop_Botton>("Add", null, "Add_prop");
+        add.prop_lsit = list;
+        var info = Txt("Prop_info");
+        foreach (var (resource, description) in Menu)
+        {
+            var entry = Btn<Prop_Button>("Menu_" + resource, null, "Click_Botton");
+            entry.prop_name = entry.resource_name = resource;
+            entry.prop_data = description;
+            entry.data_text = info;
+            entry.add_button = add.GetComponent<Button>();
+        }
+        Btn<Delete_Prop_Button>("Delete", null, "Delete_prop").prop_lsit = list;
+        foreach (var (name, x, y) in new (string, float, float)[] { ("Up", 0, 0.1f), ("Down", 0, -0.1f), ("Left", -0.1f, 0), ("Right", 0.1f, 0), ("Reset_position", 0, 0) })
+        {
+            var move = Btn<Move_Prop_Button>(name, null, name == "Reset_position" ? "ReMove_Prop" : "Move_Prop");
+            (move.prop_lsit, move.x, move.y) = (list, x, y);
+        }
+        foreach (var (name, k, c) in new (string, float, float)[] { ("Wider", 0.2f, 0), ("Narrower", -0.2f, 0), ("Taller", 0, 0.2f), ("Shorter", 0, -0.2f), ("Reset_scale", 0, 0) })
+        {
+            var scale = Btn<Scale_Prop_Button>(name, null, name == "Reset_scale" ? "ReScale_Prop" : "Scale_Prop");
+            (scale.prop_lsit, scale.k, scale.c) = (list, k, c);
+        }
+        foreach (var (name, z) in new[] { ("Turn_left", 5), ("Turn_right", -5), ("Reset_angle", 0) })
+        {
+            var rotate = Btn<Rotate_prop_Button>(name, null, name == "Reset_angle" ? "ReRotate_Prop" : "Rotate_Prop");
+            (rotate.prop_lsit, rotate.z) = (list, z);
+        }
+        var size = Btn<InputSet_Prop_k_c_Button>("Set_size", null, "Apply_Set");
+        (size.prop_lsit, size.prop_k, size.prop_c) = (list, fields[0], fields[1]);
+        var position = Btn<InputSet_Prop_x_y_Button>("Set_position", null, "Apply_Set");
+        (position.prop_lsit, position.prop_x, position.prop_y) = (list, fields[2], fields[3]);
+        var angle = Btn<InputSet_Prop_z_Button>("Set_angle", null, "Apply_Set");
+        (angle.prop_lsit, angle.prop_z) = (list, fields[4]);
+        foreach (var (name, x, y) in new[] { ("Camera_up", 0, 1), ("Camera_down", 0, -1), ("Camera_left", -1, 0), ("Camera_right", 1, 0) })
+        {
+            var pan = Btn<Move_camera_button>(name, null, "click");
+            (pan.main_camera, pan.x, pan.y) = (camera, x, y);
+        }
+        var zoom = Add<Scale_Camera>(Obj("Zoom"));
+        zoom.main_camera = camera;
+        zoom.slider = Add<Slider>(zoom.gameObject);
+        zoom.slider.value = camera.orthographicSize;
+        zoom.slider.onValueChanged.AddPersistentListener(zoom, "scale_camera");
+        Btn<Save_Props_Button>("Save", null, "Save_Props").prop_lsit = list;
+        Btn<Save_Run_Button>("Save_run", null, "Save_Run").prop_lsit = list;
+        Btn<Return_main_button>("Back", null, "return_main");
     }
 }

@@ -55,7 +55,8 @@ public class Add_Prop_Botton : MonoBehaviour
                             break;
                     }
                 }
-                // Restored props pass true, while defaults and new additions pass false.
+                // Restored props and the default flag pass true to keep their given place; the ball
+                // and new additions pass false.
                 props.Add_Prop(go, prop_array[i].name, true);
             }
 
@@ -78,7 +79,7 @@ public class Add_Prop_Botton : MonoBehaviour
             GameObject go1 = Resources.Load("Prefabs/Props/flag") as GameObject;
             go1 = Instantiate(go1);
             go1.transform.position = new Vector3(102.4f, 33.3f, 0);
-            props.Add_Prop(go1, "flag", false);
+            props.Add_Prop(go1, "flag", true);
         }
     }
     public void Add_prop()

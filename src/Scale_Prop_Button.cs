@@ -21,7 +21,7 @@ public class Scale_Prop_Button : MonoBehaviour, IPointerDownHandler, IPointerUpH
     }
 
     public void Scale_Prop() {
-        props.Scale_now_prop(k,c);
+        props.Scale_now_prop(c,k);
     }
 
     public void ReScale_Prop() {

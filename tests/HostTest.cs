@@ -28,4 +28,13 @@ public abstract class HostTest
     protected static GameObject Find(string name) => Game.Find(name);
 
     protected static T Get<T>(string name) => Find(name).GetComponent<T>();
+
+    /// <summary>A copy of a prefab, such as the ball or a prop, by the prefab's name.</summary>
+    protected static Transform Clone(string prefab) => Find(prefab + "(Clone)")?.transform;
+
+    protected static void AssertAt(float x, float y, Vector3 position)
+    {
+        Assert.Equal(x, position.x, 2);
+        Assert.Equal(y, position.y, 2);
+    }
 }

@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -20,8 +19,7 @@ public class MainMenuTests : HostTest
         Assert.Null(Find("Music_on"));
         Do("click Music_button");
         Assert.True(music.isPlaying);
-        SceneManager.LoadScene(1);
-        Do("wait 0.1", "click Open_settings", "click Music_button");
+        Do("click Create_map", "click Back", "click Open_settings", "click Music_button");
         Assert.Equal(1, MusicObjects);
         Assert.False(music.isPlaying);
     }
