@@ -41,7 +41,7 @@ static class Scenes
         SceneManager.Register(0, "loading", Loading);
         SceneManager.Register(1, "main", MainMenu);
         SceneManager.Register(2, "create_game", Editor);
-        SceneManager.Register(3, "run_game", () => { });
+        SceneManager.Register(3, "run_game", Run);
     }
 
     static GameObject Obj(string name, GameObject parent = null, bool active = true)
@@ -265,5 +265,60 @@ static class Scenes
         Btn<Save_Props_Button>("Save", null, "Save_Props").prop_lsit = list;
         Btn<Save_Run_Button>("Save_run", null, "Save_Run").prop_lsit = list;
         Btn<Return_main_button>("Back", null, "return_main");
+    }
+
+    static void Run()
+    {
+        var camera = Obj("Main Camera");
+        Add<Camera>(camera);
+        var play = Add<Play_game>(camera);
+        var create = Add<create_props>(camera);
+        var map = Add<Map_data>(camera);
+        Add<Upload_rate>(camera);
+        play.map_name_text = Obj("Level_title");
+        map.map_name_text = Add<Text>(play.map_name_text);
+        play.map_title_text = map.map_title_text = Txt("Level_subtitle", null, "", false).gameObject;
+        play.text_time = Txt("Time_text");
+        play.text_motor = Txt("Motor_text");
+        play.passtext = Txt("Pass_text", null, "通关", false).gameObject;
+        play.passtime = Txt("Pass_time", null, "", false).gameObject;
+        play.text_new_best_result = Txt("New_best", null, "新纪录", false).gameObject;
+        play.text_old_best_result = Txt("Old_best", null, "", false).gameObject;
+        foreach (var (name, speed) in new[] { ("Forward", 100), ("Backward", -100) })
+        {
+            var push = Btn<Speed_Button>(name, null, "click", false);
+            (push.Speed_Size, push.main_camera) = (speed, camera);
+            if (speed > 0) create.ckan1 = push.gameObject;
+            else create.ckan2 = push.gameObject;
+        }
+
+        play.panel_upload_mark = Obj("Mark_panel", null, false);
+        var mark = Add<Upload_mark>(play.panel_upload_mark);
+        mark.upload_text = Txt("Mark_text", play.panel_upload_mark);
+        var rate = Btn<Close_upload_mark>("Rate", play.panel_upload_mark, "close");
+        (rate.upload_mark_panel, rate.main_camera) = (play.panel_upload_mark, camera);
+        rate.diffculty = Add<Dropdown>(Obj("Difficulty", play.panel_upload_mark));
+        rate.fun = Add<Dropdown>(Obj("Fun", play.panel_upload_mark));
+
+        var open = Btn<Open_Upload_button>("Upload_button", null, "open", false);
+        play.button_upload_map = open.gameObject;
+        var panel = Obj("Upload_panel", null, false);
+        open.upload_gameObject = panel;
+        var upload = Add<Upload_map>(panel);
+        upload.map_upload_data = Obj("Upload_form", panel);
+        var submit = Btn<Submit_Upload_button>("Submit", upload.map_upload_data, "submit_upload");
+        submit.map_name = Txt("Upload_name", upload.map_upload_data);
+        submit.map_title = Txt("Upload_title", upload.map_upload_data);
+        submit.gameobject_upload_map = panel;
+        upload.map_uploading_tishi = Obj("Uploading", panel, false);
+        upload.map_upload_success_tishi = Obj("Upload_success", panel, false);
+        upload.map_upload_failed_tishi = Obj("Upload_failed", panel, false);
+        var close = Btn<Upload_map_close_button>("Close_upload", upload.map_upload_success_tishi, "click");
+        (close.this_parent, close.upload_panel) = (upload.map_upload_success_tishi, panel);
+        (close.upload_tishi, close.upload_button) = (upload.map_uploading_tishi, upload.map_upload_data);
+        var retry = Btn<Rest_Upload_map>("Retry", upload.map_upload_failed_tishi, "click");
+        (retry.this_parent, retry.upload_tishi, retry.upload_button) = (upload.map_upload_failed_tishi, upload.map_uploading_tishi, upload.map_upload_data);
+        Btn<Re_start>("Restart", null, "re_start");
+        Btn<Back_Main>("Exit", null, "back_main");
     }
 }

@@ -38,7 +38,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.time += FrameTime;
-            foreach (var b in Behaviours().Where(b => !b.started))
+            foreach (var b in Behaviours().Where(b => b.enabled && !b.started))
             {
                 b.started = true;
                 Send(b, "Start");
