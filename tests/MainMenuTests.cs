@@ -54,8 +54,8 @@ public class MainMenuTests : HostTest
     static void SaveTwoLevels()
     {
         PlayerPrefs.SetString("self_create_game", "#first#second");
-        PlayerPrefs.SetString("first", "{}");
-        PlayerPrefs.SetString("second", "{}");
+        PlayerPrefs.SetString("first", RunTests.LevelJson);
+        PlayerPrefs.SetString("second", RunTests.LevelJson);
     }
 
     static string[] LocalNames => Enumerable.Range(0, Find("Local_list").transform.childCount)

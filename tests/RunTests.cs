@@ -6,11 +6,15 @@ public class RunTests : HostTest
 {
     static Prop P(string name, int x, int y, int k = 1, int c = 1, int z = 0) => new Prop { name = name, x = x, y = y, k = k, c = c, z = z };
 
+    internal static string LevelJson => JsonUtility.ToJson(new Props_data
+    {
+        props_data = new[] { P("ball", 100, 20), P("flag", 300, 20), P("wood", 150, 25, 5, 2, 30), P("add_mass", 120, 20), P("del_mass", 130, 20), P("add_speed", 140, 20) }
+    });
+
     /// <summary>Saves a local level as the editor does, and opens it from main's local list.</summary>
     internal static void PlayLocalLevel(string skin = "ball")
     {
-        var level = new Props_data { props_data = new[] { P("ball", 100, 20), P("flag", 300, 20), P("wood", 150, 25, 5, 2, 30), P("add_mass", 120, 20), P("del_mass", 130, 20), P("add_speed", 140, 20) } };
-        PlayerPrefs.SetString("hill", JsonUtility.ToJson(level));
+        PlayerPrefs.SetString("hill", LevelJson);
         PlayerPrefs.SetString("self_create_game", "#hill");
         PlayerPrefs.SetString("ball_name", skin);
         StartGame();

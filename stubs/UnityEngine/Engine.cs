@@ -152,7 +152,7 @@ namespace UnityEngine
             {
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.Attributes.HasFlag(FieldAttributes.NotSerialized) || !(f.IsPublic || t.Assembly == typeof(Object).Assembly)) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || t.Assembly == typeof(Object).Assembly)) continue;
                     var value = f.GetValue(from);
                     if (value is Object o && copies.TryGetValue(o, out var mapped)) value = mapped;
                     else if (value is UnityEvent e) value = e.Copy(copies);
