@@ -21,7 +21,7 @@ public class RunTests : HostTest
         Do("click Local_tab", "click hill", "click Start_Game");
     }
 
-    static Rigidbody2D Ball => Find("Forward") == null ? null : Engine.Active.Find(o => o.GetComponent<Car_collide>() != null).GetComponent<Rigidbody2D>();
+    static Rigidbody2D Ball => Engine.Active.Find(o => o.GetComponent<Car_collide>() != null).GetComponent<Rigidbody2D>();
 
     [Fact]
     public void A_local_level_is_built_in_the_chosen_skin_with_its_props_inert()
