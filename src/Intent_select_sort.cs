@@ -44,7 +44,7 @@ public class Intent_select_sort : MonoBehaviour {
     public void last_or_next_page(bool last_or_next) {
         if (last_or_next)
         {
-            if (now_page == all_pages)
+            if (now_page >= all_pages)
             {
                 return;
             }
@@ -90,7 +90,7 @@ public class Intent_select_sort : MonoBehaviour {
         Dictionary<string, string> mydata = new Dictionary<string, string>();
         mydata.Add("fs", smpx.ToString());
         mydata.Add("ym",""+(now_page-1));
-        UnityWebRequest webRequest = UnityWebRequest.Post("http://203.0.113.15/QQZC/query_list.php", mydata);
+        using UnityWebRequest webRequest = UnityWebRequest.Post("http://203.0.113.15/QQZC/query_list.php", mydata);
         yield return webRequest.Send();
 
         if (webRequest.isError)

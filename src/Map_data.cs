@@ -81,7 +81,7 @@ public class Map_data : MonoBehaviour
 
         Dictionary<string, string> mydata = new Dictionary<string, string>();
         mydata.Add("mn", map_name);
-        UnityWebRequest webRequest = UnityWebRequest.Post("http://203.0.113.10/QQZC/down_map.php", mydata);
+        using UnityWebRequest webRequest = UnityWebRequest.Post("http://203.0.113.10/QQZC/down_map.php", mydata);
         yield return webRequest.Send();
         if (webRequest.isError) { yield break; }
 

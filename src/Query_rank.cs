@@ -158,7 +158,7 @@ public class Query_rank : MonoBehaviour
         Dictionary<string, string> mydata = new Dictionary<string, string>();
         mydata.Add("ui", user_id);
         mydata.Add("mn", map_name);
-        UnityWebRequest webRequest = UnityWebRequest.Post("http://203.0.113.10/QQZC/query_rank.php", mydata);
+        using UnityWebRequest webRequest = UnityWebRequest.Post("http://203.0.113.10/QQZC/query_rank.php", mydata);
         yield return webRequest.Send();
         if (webRequest.isError) { yield break; }
 

@@ -18,9 +18,9 @@ public class Select_page_button : MonoBehaviour
     /// </summary>
     public void click()
     {
-        if (!put_page_text.text.Equals(string.Empty))
+        int put_page;
+        if (!put_page_text.text.Equals(string.Empty) && int.TryParse(put_page_text.text, out put_page))
         {
-            int put_page = int.Parse(put_page_text.text);
             page_object.GetComponent<Intent_select_sort>().select_page(put_page);
         }
 

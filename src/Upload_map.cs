@@ -93,9 +93,14 @@ public class Upload_map : MonoBehaviour
         mydata.Add("data", map_data);
         mydata.Add("mm", map_md5);
 
-        UnityWebRequest webRequest = UnityWebRequest.Post("http://203.0.113.10/QQZC/upload_map.php", mydata);
+        using UnityWebRequest webRequest = UnityWebRequest.Post("https://203.0.113.10/QQZC/upload_map.php", mydata);
         yield return webRequest.Send();
-        if (webRequest.isError) { yield break; }
+        if (webRequest.isError)
+        {
+            map_upload_data.SetActive(false);
+            map_upload_failed_tishi.SetActive(true);
+            yield break;
+        }
 
         string json_back = webRequest.downloadHandler.text;
         JsonData jsons_back = JsonMapper.ToObject(json_back);

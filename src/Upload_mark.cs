@@ -31,7 +31,7 @@ public class Upload_mark : MonoBehaviour {
         mydata.Add("uj",user_jym);
         mydata.Add("ti",""+mark);
 
-        UnityWebRequest webRequest = UnityWebRequest.Post("http://203.0.113.10/game/upload_mark.php", mydata);
+        using UnityWebRequest webRequest = UnityWebRequest.Post("https://203.0.113.10/game/upload_mark.php", mydata);
         yield return webRequest.Send();
 
         if (webRequest.isError)

@@ -23,7 +23,7 @@ public class Upload_rate : MonoBehaviour {
         mydata.Add("uj", user_jym);
         mydata.Add("fl", fun_level.ToString());
         mydata.Add("dl", diffculty_level.ToString());
-        UnityWebRequest webRequest = UnityWebRequest.Post("http://203.0.113.10/game/upload_rate.php", mydata);
+        using UnityWebRequest webRequest = UnityWebRequest.Post("https://203.0.113.10/game/upload_rate.php", mydata);
         yield return webRequest.Send();
     }
 }

@@ -44,7 +44,7 @@ public class User_Notice : MonoBehaviour
     private IEnumerator Down_notice()
     {
         Dictionary<string, string> mydata = new Dictionary<string, string>();
-        UnityWebRequest webRequest = UnityWebRequest.Post("http://203.0.113.10/QQZC/notice.php", mydata);
+        using UnityWebRequest webRequest = UnityWebRequest.Post("http://203.0.113.10/QQZC/notice.php", mydata);
         yield return webRequest.Send();
         if (webRequest.isError) { yield break; }
 

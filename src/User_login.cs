@@ -55,7 +55,7 @@ public class User_login : MonoBehaviour
         Dictionary<string, string> mydata = new Dictionary<string, string>();
         mydata.Add("name", user_name);
 
-        UnityWebRequest webRequest = UnityWebRequest.Post("http://203.0.113.10/QQZC/new_user.php", mydata);
+        using UnityWebRequest webRequest = UnityWebRequest.Post("https://203.0.113.10/QQZC/new_user.php", mydata);
         yield return webRequest.Send();
         if (webRequest.isError)
         {

@@ -28,6 +28,7 @@ public class OnlineTests : ServerTest
         Do("type User_name alice", "click Login_button");
         Assert.NotNull(Find("Login_failed"));
         Assert.Equal("", PlayerPrefs.GetString("user_name"));
+        Assert.StartsWith("POST https://", SentLine("type User_name carol", "click Login_button"));
     }
 
     [Fact]
@@ -128,6 +129,9 @@ public class OnlineTests : ServerTest
         Assert.Equal(9, level.GetProperty("fl").GetDouble());
         Assert.Equal(8, level.GetProperty("dl").GetDouble());
         Assert.Equal(1, level.GetProperty("pn").GetInt32());
+        Do("click Restart", "click Forward");
+        Assert.StartsWith("POST https://", SentLine("touch flag"));
+        Assert.StartsWith("POST https://", SentLine("type Difficulty 3", "type Fun 2", "click Rate"));
     }
 
     [Fact]
@@ -158,6 +162,7 @@ public class OnlineTests : ServerTest
         Assert.Null(Find("Upload_panel"));
         Do("click Upload_button");
         Assert.NotNull(Find("Upload_form"));
+        Assert.StartsWith("POST https://", SentLine("type Upload_name yourhill", "click Submit"));
     }
 
     [Fact]

@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -71,6 +72,19 @@ public abstract class ServerTest : HostTest, IDisposable
 
     protected static void Mark((string name, string id, string jym) player, string level, string time) =>
         Post("/game/upload_mark.php", ("mn", level), ("un", player.name), ("uj", player.jym), ("ti", time));
+
+    /// <summary>Runs the commands with UNITY_PROXY pointed at a listener that takes one request and
+    /// answers nothing, as on a network where others can read what is sent; returns its request line.</summary>
+    protected static string SentLine(params string[] commands)
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        Environment.SetEnvironmentVariable("UNITY_PROXY", "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+        var line = Task.Run(() => { using var client = listener.AcceptTcpClient(); return new StreamReader(client.GetStream()).ReadLine(); });
+        Do(commands);
+        listener.Stop();
+        return line.Result;
+    }
 
     protected static JsonElement Listed(int sort = 0) => Post("/QQZC/query_list.php", ("fs", sort.ToString()), ("ym", "0")).GetProperty("data");
 }
