@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public class Have_prop_click : MonoBehaviour
 {
-    GameObject prop_lsit;
     Props props;
     // Start is called before the first frame update
     void Start()
@@ -16,7 +15,7 @@ public class Have_prop_click : MonoBehaviour
     {
         // The child Text label holds the integer id, and a non-numeric label makes int.Parse
         // throw.
-        int add_SZ = int.Parse(transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
-        props.Updata_now_sz(add_SZ);
+        int label_number = int.Parse(transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
+        props.Update_now_index(label_number);
     }
 }

@@ -15,10 +15,10 @@ public class Props : MonoBehaviour {
 
     public Text text_game_name;
 
-    private List<b_a_g> props = new List<b_a_g>();
-    private int jlgs = 1;
-    private int old_sz;
-    private int now_sz;
+    private List<Prop_entry> props = new List<Prop_entry>();
+    private int next_label_number = 1;
+    private int old_index;
+    private int now_index;
     private int game_num;
     private string game_name = string.Empty;
 
@@ -26,7 +26,7 @@ public class Props : MonoBehaviour {
     /// Registers a placed prop as the newest entry, adds its numbered list button and makes it the
     /// current selection. Placement stops at 200 props.
     /// </summary>
-    public void Add_Prop(GameObject gameObject,string name,bool is_yzt = false) {
+    public void Add_Prop(GameObject gameObject,string name,bool keep_position = false) {
         if (props.Count >= 200)
         {
             return;
@@ -36,42 +36,40 @@ public class Props : MonoBehaviour {
         add_button.GetComponent<Transform>().SetParent(button_list.GetComponent<Transform>(), false);
 
         Text text = add_button.transform.Find("Text").GetComponent<Text>();
-        text.text = ""+jlgs;
+        text.text = ""+next_label_number;
 
         // A new prop is put one unit up and right of the current one so it does not cover it;
-        // is_yzt keeps the position the caller gave.
-        if (props.Count > 0 && !is_yzt)
+        // keep_position keeps the position the caller gave.
+        if (props.Count > 0 && !keep_position)
         {
-            gameObject.gameObject.transform.position = new Vector3(props[now_sz].gameObject.transform.position.x + 1, props[now_sz].gameObject.transform.position.y + 1, 0);
+            gameObject.transform.position = new Vector3(props[now_index].gameObject.transform.position.x + 1, props[now_index].gameObject.transform.position.y + 1, 0);
         }
-        // The label number jlgs is stored as wz and only ever grows, so after a deletion wz no
-        // longer equals the list index.
-        props.Add(new b_a_g(name, add_button, gameObject, jlgs));
+        // The label number only ever grows, so after a deletion it no longer equals the list index.
+        props.Add(new Prop_entry(name, add_button, gameObject, next_label_number));
 
-        jlgs += 1;
-        old_sz = now_sz;
-        now_sz = props.Count - 1;
+        next_label_number += 1;
+        old_index = now_index;
+        now_index = props.Count - 1;
         // Re-enable the old button before disabling the new one; when both indexes are the same
         // the button ends up disabled.
-        props[old_sz].button.interactable = true;
-        props[now_sz].button.interactable = false;
+        props[old_index].button.interactable = true;
+        props[now_index].button.interactable = false;
 
         Update_Input_Field();
         UpdateMove_Camera();
     }
 
     /// <summary>
-    /// wz is the label number from the list button, not an index, so it is looked up with
-    /// FindIndex.
+    /// label_number comes from the list button and is not an index, so it is looked up with FindIndex.
     /// </summary>
-    public void Updata_now_sz(int wz)
+    public void Update_now_index(int label_number)
     {
-        int num = props.FindIndex(x => x.wz == wz);
+        int num = props.FindIndex(x => x.label_number == label_number);
 
-        old_sz = now_sz;
-        now_sz = num;
-        props[old_sz].button.interactable = true;
-        props[now_sz].button.interactable = false;
+        old_index = now_index;
+        now_index = num;
+        props[old_index].button.interactable = true;
+        props[now_index].button.interactable = false;
 
         Update_Input_Field();
         UpdateMove_Camera();
@@ -82,7 +80,7 @@ public class Props : MonoBehaviour {
         {
             return;
         }
-        props[now_sz].gameObject.transform.position += new Vector3(x, y, 0);
+        props[now_index].gameObject.transform.position += new Vector3(x, y, 0);
         Update_Input_Field();
         UpdateMove_Camera();
     }
@@ -94,7 +92,7 @@ public class Props : MonoBehaviour {
             return;
         }
 
-        props[now_sz].gameObject.transform.position = new Vector3(x, y, 0);
+        props[now_index].gameObject.transform.position = new Vector3(x, y, 0);
 
 
 
@@ -106,27 +104,27 @@ public class Props : MonoBehaviour {
     /// Index 0 is never scaled. Growth stops once either axis would drop to 0.1 or below.
     /// </summary>
     public void Scale_now_prop(float c,float k) {
-        if (now_sz == 0)
+        if (now_index == 0)
         {
             return;
         }
-        if (props[now_sz].gameObject.transform.localScale.x + k <= 0.1 || props[now_sz].gameObject.transform.localScale.y + c <= 0.1)
+        if (props[now_index].gameObject.transform.localScale.x + k <= 0.1 || props[now_index].gameObject.transform.localScale.y + c <= 0.1)
         {
             return;
         }
-        props[now_sz].gameObject.transform.localScale += new Vector3(k, c, 0);
+        props[now_index].gameObject.transform.localScale += new Vector3(k, c, 0);
         Update_Input_Field();
     }
 
     public void SetScale_now_prop(int c, int k)
     {
-        if (now_sz == 0)
+        if (now_index == 0)
         {
             return;
         }
 
         // Each step of the scale field is 0.2 world units, so a value of 5 gives a scale of 1.
-        props[now_sz].gameObject.transform.localScale = new Vector3((float)(k * 0.2),(float)(c * 0.2),0);
+        props[now_index].gameObject.transform.localScale = new Vector3((float)(k * 0.2),(float)(c * 0.2),0);
 
         Update_Input_Field();
     }
@@ -136,7 +134,7 @@ public class Props : MonoBehaviour {
         {
             return;
         }
-        props[now_sz].gameObject.transform.eulerAngles = new Vector3(0, 0, props[now_sz].gameObject.transform.eulerAngles.z + z);
+        props[now_index].gameObject.transform.eulerAngles = new Vector3(0, 0, props[now_index].gameObject.transform.eulerAngles.z + z);
         Update_Input_Field();
     }
 
@@ -147,7 +145,7 @@ public class Props : MonoBehaviour {
             return;
         }
 
-        props[now_sz].gameObject.transform.eulerAngles = new Vector3(0, 0, z);
+        props[now_index].gameObject.transform.eulerAngles = new Vector3(0, 0, z);
         Update_Input_Field();
     }
 
@@ -163,22 +161,22 @@ public class Props : MonoBehaviour {
         switch (z) {
             case 0:
                 //全重置
-                props[now_sz].gameObject.transform.position = new Vector3(0, 0, 0);
-                props[now_sz].gameObject.transform.localScale = new Vector3(0.2f, 0.2f, 0);
-                props[now_sz].gameObject.transform.eulerAngles = new Vector3(0, 0, 0);
+                props[now_index].gameObject.transform.position = new Vector3(0, 0, 0);
+                props[now_index].gameObject.transform.localScale = new Vector3(0.2f, 0.2f, 0);
+                props[now_index].gameObject.transform.eulerAngles = new Vector3(0, 0, 0);
                 break;
             case 1:
                 //位置重置
-                props[now_sz].gameObject.transform.position = new Vector3(0, 0, 0);
+                props[now_index].gameObject.transform.position = new Vector3(0, 0, 0);
                 UpdateMove_Camera();
                 break;
             case 2:
                 //伸缩重置
-                props[now_sz].gameObject.transform.localScale = new Vector3(0.2f, 0.2f, 0);
+                props[now_index].gameObject.transform.localScale = new Vector3(0.2f, 0.2f, 0);
                 break;
             case 3:
                 //旋转重置
-                props[now_sz].gameObject.transform.eulerAngles = new Vector3(0, 0, 0);
+                props[now_index].gameObject.transform.eulerAngles = new Vector3(0, 0, 0);
                 break;
             default:
                 break;
@@ -194,23 +192,23 @@ public class Props : MonoBehaviour {
         {
             return;
         }
-        if (now_sz < 2)
+        if (now_index < 2)
         {
             return;
         }
-        Destroy(props[now_sz].gameObject);
-        Destroy(props[now_sz].button.gameObject);
-        props.Remove(props[now_sz]);
+        Destroy(props[now_index].gameObject);
+        Destroy(props[now_index].button.gameObject);
+        props.Remove(props[now_index]);
         // When the last prop is removed, the selection moves to the new last one.
-        now_sz = now_sz < props.Count ? now_sz : props.Count - 1;
+        now_index = now_index < props.Count ? now_index : props.Count - 1;
 
         if (props.Count < 1)
         {
-            now_sz = 0;
+            now_index = 0;
             return;
         }
 
-        props[now_sz].button.interactable = false;
+        props[now_index].button.interactable = false;
 
         Update_Input_Field();
     }
@@ -222,12 +220,12 @@ public class Props : MonoBehaviour {
     /// </summary>
     public void Update_Input_Field() {
         //更新伸缩的标记
-        int k = (int)(float.Parse(props[now_sz].gameObject.transform.localScale.x.ToString()) * 5);
-        if (float.Parse(props[now_sz].gameObject.transform.localScale.x.ToString()) - (k * 0.2) >= 0.1) {
+        int k = (int)(props[now_index].gameObject.transform.localScale.x * 5);
+        if (props[now_index].gameObject.transform.localScale.x - (k * 0.2) >= 0.1) {
             k += 1;
         }
-        int c = (int)(float.Parse(props[now_sz].gameObject.transform.localScale.y.ToString()) * 5);
-        if (float.Parse(props[now_sz].gameObject.transform.localScale.y.ToString()) - (c * 0.2) >= 0.1)
+        int c = (int)(props[now_index].gameObject.transform.localScale.y * 5);
+        if (props[now_index].gameObject.transform.localScale.y - (c * 0.2) >= 0.1)
         {
             c += 1;
         }
@@ -235,32 +233,32 @@ public class Props : MonoBehaviour {
         prop_c.text = c + "";
 
         //更新位置的标记
-        int x = (int)(float.Parse(props[now_sz].gameObject.transform.position.x.ToString()) * 10);
+        int x = (int)(props[now_index].gameObject.transform.position.x * 10);
         // When the value is 0 both branches run, but only one of them can pass its threshold.
         if (x >= 0) {
-            if (float.Parse(props[now_sz].gameObject.transform.position.x.ToString()) - (x * 0.1) >= 0.05)
+            if (props[now_index].gameObject.transform.position.x - (x * 0.1) >= 0.05)
             {
                 x += 1;
             }
         }
         // Negative values round away from zero, so -0.26 gives -3.
         if (x <= 0) {
-            if (x * 0.1 - float.Parse(props[now_sz].gameObject.transform.position.x.ToString()) >= 0.05)
+            if (x * 0.1 - props[now_index].gameObject.transform.position.x >= 0.05)
             {
                 x -= 1;
             }
         }
-        int y = (int)(float.Parse(props[now_sz].gameObject.transform.position.y.ToString()) * 10);
+        int y = (int)(props[now_index].gameObject.transform.position.y * 10);
         if (y >= 0)
         {
-            if (float.Parse(props[now_sz].gameObject.transform.position.y.ToString()) - (y * 0.1) >= 0.05)
+            if (props[now_index].gameObject.transform.position.y - (y * 0.1) >= 0.05)
             {
                 y += 1;
             }
         }
         if (y <= 0)
         {
-            if (y * 0.1 - float.Parse(props[now_sz].gameObject.transform.position.y.ToString()) >= 0.05)
+            if (y * 0.1 - props[now_index].gameObject.transform.position.y >= 0.05)
             {
                 y -= 1;
             }
@@ -269,8 +267,8 @@ public class Props : MonoBehaviour {
         prop_y.text = y + "";
 
         //更新旋转的标记
-        int z = (int)float.Parse(props[now_sz].gameObject.transform.eulerAngles.z.ToString());
-        if (float.Parse(props[now_sz].gameObject.transform.eulerAngles.z.ToString()) - z >= 0.5)
+        int z = (int)props[now_index].gameObject.transform.eulerAngles.z;
+        if (props[now_index].gameObject.transform.eulerAngles.z - z >= 0.5)
         {
             z += 1;
         }
@@ -281,62 +279,62 @@ public class Props : MonoBehaviour {
     /// Keeps the camera centred on the selected prop; z = -10 keeps it in front of the 2D scene.
     /// </summary>
     private void UpdateMove_Camera() {
-        main_camera.transform.position = new Vector3(props[now_sz].gameObject.transform.position.x, props[now_sz].gameObject.transform.position.y, -10);
+        main_camera.transform.position = new Vector3(props[now_index].gameObject.transform.position.x, props[now_index].gameObject.transform.position.y, -10);
     }
 
     /// <summary>
     /// Saves every prop using the same rounded units as the fields and writes the level under its
-    /// name. When sfyx is true, it also marks the level to run.
+    /// name. When run_after_save is true, it also marks the level to run.
     /// </summary>
-    public void Save_Props(bool sfyx = false) {
+    public void Save_Props(bool run_after_save = false) {
         Prop[] props_data_list = new Prop[props.Count];
         for (int i = 0; i < props.Count; i++)
         {
-            Prop prop = new Prop() { };
+            Prop prop = new Prop();
 
 
-            int k = (int)(float.Parse(props[i].gameObject.transform.localScale.x.ToString()) * 5);
-            if (float.Parse(props[i].gameObject.transform.localScale.x.ToString()) - (k * 0.2) >= 0.1)
+            int k = (int)(props[i].gameObject.transform.localScale.x * 5);
+            if (props[i].gameObject.transform.localScale.x - (k * 0.2) >= 0.1)
             {
                 k += 1;
             }
-            int c = (int)(float.Parse(props[i].gameObject.transform.localScale.y.ToString()) * 5);
-            if (float.Parse(props[i].gameObject.transform.localScale.y.ToString()) - (c * 0.2) >= 0.1)
+            int c = (int)(props[i].gameObject.transform.localScale.y * 5);
+            if (props[i].gameObject.transform.localScale.y - (c * 0.2) >= 0.1)
             {
                 c += 1;
             }
-            int x = (int)(float.Parse(props[i].gameObject.transform.position.x.ToString()) * 10);
+            int x = (int)(props[i].gameObject.transform.position.x * 10);
             if (x >= 0)
             {
-                if (float.Parse(props[i].gameObject.transform.position.x.ToString()) - (x * 0.1) >= 0.05)
+                if (props[i].gameObject.transform.position.x - (x * 0.1) >= 0.05)
                 {
                     x += 1;
                 }
             }
             if (x <= 0)
             {
-                if (x * 0.1 - float.Parse(props[i].gameObject.transform.position.x.ToString()) >= 0.05)
+                if (x * 0.1 - props[i].gameObject.transform.position.x >= 0.05)
                 {
                     x -= 1;
                 }
             }
-            int y = (int)(float.Parse(props[i].gameObject.transform.position.y.ToString()) * 10);
+            int y = (int)(props[i].gameObject.transform.position.y * 10);
             if (y >= 0)
             {
-                if (float.Parse(props[i].gameObject.transform.position.y.ToString()) - (y * 0.1) >= 0.05)
+                if (props[i].gameObject.transform.position.y - (y * 0.1) >= 0.05)
                 {
                     y += 1;
                 }
             }
             if (y <= 0)
             {
-                if (y * 0.1 - float.Parse(props[i].gameObject.transform.position.y.ToString()) >= 0.05)
+                if (y * 0.1 - props[i].gameObject.transform.position.y >= 0.05)
                 {
                     y -= 1;
                 }
             }
-            int z = (int)float.Parse(props[i].gameObject.transform.eulerAngles.z.ToString());
-            if (float.Parse(props[i].gameObject.transform.eulerAngles.z.ToString()) - z >= 0.5)
+            int z = (int)props[i].gameObject.transform.eulerAngles.z;
+            if (props[i].gameObject.transform.eulerAngles.z - z >= 0.5)
             {
                 z += 1;
             }
@@ -350,7 +348,7 @@ public class Props : MonoBehaviour {
 
             props_data_list[i] = prop;
         }
-        string asd = JsonUtility.ToJson(new Props_data() { props_data = props_data_list, last_update_time = "" + DateTime.Now });
+        string props_json = JsonUtility.ToJson(new Props_data() { props_data = props_data_list, last_update_time = "" + DateTime.Now });
 
         //保存按键
         if (game_num == 0) {
@@ -367,36 +365,36 @@ public class Props : MonoBehaviour {
 
         string str = PlayerPrefs.GetString("self_create_game", string.Empty);
 
-        PlayerPrefs.SetString("now_game", asd);
+        PlayerPrefs.SetString("now_game", props_json);
         // The name is appended to the '#'-separated list on every save, so saving the same name
         // twice adds it twice.
         str = str + "#" + game_name;
 
-        PlayerPrefs.SetString(game_name, asd);
+        PlayerPrefs.SetString(game_name, props_json);
 
         PlayerPrefs.SetString("self_create_game", str);
 
-        if (sfyx) {
+        if (run_after_save) {
             PlayerPrefs.SetString("local_string", game_name);
         }
     }
 
     /// <summary>
-    /// Links a prop's name, its list button and its scene object. wz is the label number.
+    /// Links a prop's name, its list button, its scene object and its label number.
     /// </summary>
-    public class b_a_g
+    public class Prop_entry
     {
         public string name;
         public Button button { get; set; }
         public GameObject gameObject { get; set; }
 
-        public int wz;
+        public int label_number;
 
-        public b_a_g(string name, Button button, GameObject gameObject, int wz) {
+        public Prop_entry(string name, Button button, GameObject gameObject, int label_number) {
             this.name = name;
             this.button = button;
             this.gameObject = gameObject;
-            this.wz = wz;
+            this.label_number = label_number;
         }
 
     }
