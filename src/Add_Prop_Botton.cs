@@ -28,11 +28,11 @@ public class Add_Prop_Botton : MonoBehaviour
                 GameObject go = Resources.Load("Prefabs/Props/" + prop_array[i].name) as GameObject;
                 go = Instantiate(go);
                 // Saved values are integers in tenths of a unit, e.g. x=1020 becomes 102.0.
-                go.gameObject.transform.position = new Vector3(prop_array[i].x * 0.1f, prop_array[i].y * 0.1f, 0);
+                go.transform.position = new Vector3(prop_array[i].x * 0.1f, prop_array[i].y * 0.1f, 0);
                 // Saved k and c are scale steps of 0.2, e.g. k=5, c=10 gives scale 1 by 2; mass is
                 // set from the same raw k and c.
-                go.gameObject.transform.localScale = new Vector3((float)(prop_array[i].k * 0.2), (float)(prop_array[i].c * 0.2), 0);
-                go.gameObject.transform.eulerAngles = new Vector3(0, 0, prop_array[i].z);
+                go.transform.localScale = new Vector3((float)(prop_array[i].k * 0.2), (float)(prop_array[i].c * 0.2), 0);
+                go.transform.eulerAngles = new Vector3(0, 0, prop_array[i].z);
                 // Tagged props get their active component closed, so they stay inert while
                 // editing.
                 if (!go.tag.Equals("fgt"))
