@@ -18,8 +18,8 @@ public class InputSet_Prop_k_c_Button : MonoBehaviour
     /// </summary>
     public void Apply_Set()
     {
-        int c = (int)double.Parse(prop_c.text.ToString());
-        int k = (int)double.Parse(prop_k.text.ToString());
+        int c = (int)double.Parse(prop_c.text);
+        int k = (int)double.Parse(prop_k.text);
         if (k <= 0 || c <= 0) return;
 
         // Argument order is c then k.

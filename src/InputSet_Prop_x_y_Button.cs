@@ -15,8 +15,8 @@ public class InputSet_Prop_x_y_Button : MonoBehaviour
     public void Apply_Set()
     {
         // Typed positions are whole tenths of a unit: 1025.7 truncates to 1025, giving 102.5.
-        int px = (int)double.Parse(prop_x.text.ToString());
-        int py = (int)double.Parse(prop_y.text.ToString());
+        int px = (int)double.Parse(prop_x.text);
+        int py = (int)double.Parse(prop_y.text);
         float x = (float)(px * 0.1);
         float y = (float)(py * 0.1);
         props.SetMove_now_prop(x, y);

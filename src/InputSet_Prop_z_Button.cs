@@ -13,10 +13,8 @@ public class InputSet_Prop_z_Button : MonoBehaviour
     }
     public void Apply_Set()
     {
-        // Division by 1 changes nothing; the cast truncates the angle in degrees, e.g. 45.9
-        // becomes 45.
-        int a = (int)(double.Parse(prop_z.text.ToString()) / 1);
-        float z = (float)a;
+        // The cast truncates the angle in degrees, e.g. 45.9 becomes 45.
+        float z = (int)double.Parse(prop_z.text);
         props.SetRotate_now_prop(z);
     }
 }
