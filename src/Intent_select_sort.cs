@@ -104,7 +104,7 @@ public class Intent_select_sort : MonoBehaviour {
             int code = (int)jd["code"];
             if (code == 104)
             {
-                string jsondata = jd["data"].ToJson().ToString();
+                string jsondata = jd["data"].ToJson();
                 LitJson.JsonData jd2 = jd["data"];
                 int map_nums = int.Parse(jd2["map_nums"].ToString());
                 // 20 levels per page, rounded up, so 41 levels make 3 pages.
@@ -112,17 +112,17 @@ public class Intent_select_sort : MonoBehaviour {
                 if (map_nums % 20 > 0) {
                     all_pages += 1;
                 }
-                map_page_tishi.GetComponent<Text>().text = "" + now_page +"/"+all_pages + "页";
+                map_page_tishi.text = "" + now_page +"/"+all_pages + "页";
 
-                Intent_map_data_list asd = JsonUtility.FromJson<Intent_map_data_list>(jsondata);
+                Intent_map_data_list map_data_list = JsonUtility.FromJson<Intent_map_data_list>(jsondata);
 
                 //先清除集中
                 for (int i = 0; i < list_panel.transform.childCount; i++) {
                     Destroy(list_panel.transform.GetChild(i).gameObject);
                 }
-                for (int i = 0; i < asd.data.Length; i++)
+                for (int i = 0; i < map_data_list.data.Length; i++)
                 {
-                    Intent_map_data intent_Map_Data = asd.data[i];
+                    Intent_map_data intent_Map_Data = map_data_list.data[i];
                     GameObject b = Instantiate<GameObject>(gameobject_intent_button);
                     b.GetComponent<Intent_button>().map_name = intent_Map_Data.mn;
                     b.GetComponent<Intent_button>().title = intent_Map_Data.ts;

@@ -174,14 +174,14 @@ public class Query_rank : MonoBehaviour
         if (code == 105)
         {
             self_rank_button.SetActive(false);
-            string data_str = json_back["data"].ToJson().ToString();
+            string data_str = json_back["data"].ToJson();
             rank_list_data = JsonUtility.FromJson<rank_data_list>(data_str);
             update_view(false);
         }
         else if (code == 106)
         {
             self_rank_button.SetActive(true);
-            string data_str = json_back["data"].ToJson().ToString();
+            string data_str = json_back["data"].ToJson();
             rank_list_data = JsonUtility.FromJson<rank_data_list>(data_str);
             update_view(true);
         }
